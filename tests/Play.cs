@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The scenes share the engine's static state
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Plays the program's scenes as a player would, each click through Scenes.Command
+static class Play {
+	// A first start with PlayerPrefs in memory, then a difficulty button: 1 easy, 2 medium, 3 hard
+	public static void Table (int gameType) {
+		Scenes.Start (null);
+		Click (490 + 512 * (gameType - 1), 530);
+	}
+	public static void Click (float x, float y) {
+		Scenes.Command ("click " + x + " " + y);
+	}
+	// In the top strip of the collider, the part that a card lower in the column leaves free
+	public static void Click (string name) {
+		Rect r = Scenes.ScreenRect (GameObject.Find (name));
+		Click (r.x + r.width / 2, r.y + 5);
+	}
+	public static bool Shows (string text) {
+		return Engine.lines.Any (l => l.Contains ("\"" + text + "\""));
+	}
+	public static List<Card> Cards () {
+		return Engine.objects.Select (o => o.GetComponent<Card> ()).Where (c => c != null).ToList ();
+	}
+}
