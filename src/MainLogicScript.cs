@@ -305,9 +305,8 @@ public class MainLogicScript : MonoBehaviour {
 				}
 				// New cards spawner
 				if (timer == 0) {
-					// The prefab index is rank times suit value, which makes this the same lookup
-					// as the opening deal.
-					GameObject tmp = cardsTexture[begginDeck.cards[deckCardGameNum].cardRank * begginDeck.cards[deckCardGameNum].cardFraction];
+					// The prefabs lie suit by suit, 13 to a suit, the same lookup as the opening deal.
+					GameObject tmp = cardsTexture[(begginDeck.cards[deckCardGameNum].cardFraction - 1) * 13 + begginDeck.cards[deckCardGameNum].cardRank];
 					// The first free row in column x is found by probing names downward from row
 					// 0.
 					while (GameObject.Find(x + "|" + y)) {
@@ -348,7 +347,7 @@ public class MainLogicScript : MonoBehaviour {
 			
 			if(timer == 0 && cardN > 0) {
 				Vector3 vl = new Vector3(0, 0, 0);
-				GameObject tmp = cardsTexture[gameField[x, y].cardRank * gameField[x, y].cardFraction];
+				GameObject tmp = cardsTexture[(gameField[x, y].cardFraction - 1) * 13 + gameField[x, y].cardRank];
 				tmp.GetComponent<Card>().cardX = x;
 				tmp.GetComponent<Card>().cardY = y;
 				tmp.transform.localScale = new Vector3(cardWidth, cardWidth, 0);

@@ -50,9 +50,6 @@ public class Menu : MonoBehaviour
 		if (!PlayerPrefs.HasKey ("BaseSettings")) {
 			PlayerPrefs.SetInt ("BaseSettings", 1);
 			PlayerPrefs.SetInt ("BackBoards ID", 0);
-			// bordStates is read back only on first run; on later runs it keeps its default 0, so
-			// the settings page marks the first surface whatever ID is stored.
-			bordStates = PlayerPrefs.GetInt ("BackBoards ID");
 			PlayerPrefs.SetInt ("Language", 0);
 		
 			//List of lng
@@ -104,6 +101,7 @@ public class Menu : MonoBehaviour
 			PlayerPrefs.SetString ("MLT_11|1", "Достижения");
 			PlayerPrefs.SetString ("MLT_11|2", "Досягнення");
 		}
+		bordStates = PlayerPrefs.GetInt ("BackBoards ID");
 		
 		
 		// Keys take the form "MLT_<text index>|<language>", with language 0 English, 1 Russian, 2
