@@ -21,6 +21,13 @@ static class Play {
 		Rect r = Scenes.ScreenRect (GameObject.Find (name));
 		Click (r.x + r.width / 2, r.y + 5);
 	}
+	// Lays out a position: the card's rank and suit, face up
+	public static void Lay (string name, int rank, int suit) {
+		Card c = GameObject.Find (name).GetComponent<Card> ();
+		c.cardRank = rank;
+		c.cardFraction = suit;
+		c.cardVisble = true;
+	}
 	public static bool Shows (string text) {
 		return Engine.lines.Any (l => l.Contains ("\"" + text + "\""));
 	}
