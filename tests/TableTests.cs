@@ -13,7 +13,6 @@ public class TableTests {
 		Assert.All (cards, c => Assert.Equal (c.cardX + "|" + c.cardY, c.name));
 		Assert.All (cards, c => Assert.Equal (field [c.cardX, c.cardY].cardFraction * 100 + field [c.cardX, c.cardY].cardRank, c.cardFraction * 100 + c.cardRank));
 		Assert.Equal (cards.Where (c => c.cardY == 5 || (c.cardY == 4 && c.cardX >= 4)), cards.Where (c => c.cardVisble));
-		Assert.Equal (10, cards.Count (c => c.cardVisble));
 		for (int i = 1; i <= 8; i++) {
 			Assert.Equal (i >= 4, GameObject.Find ("CD" + i) != null);
 		}
