@@ -63,7 +63,7 @@ public class MainLogicScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Screen proportions
-		cardWidth = Screen.width / Screen.height;
+		cardWidth = (float)Screen.width / Screen.height;
 		playerName = PlayerPrefs.GetString("MLT_10|" + PlayerPrefs.GetInt("Language"));
 		if (PlayerPrefs.GetInt ("BackBoards ID") == 0) {
 			GameObject.Find("GameField").GetComponent<SpriteRenderer>().sprite = bordSurfase[0];

@@ -21,15 +21,14 @@ public class Menu : MonoBehaviour
 	public int cardWindth;
 	private int x;
 	private int menuStates, bordStates, infoStates;
-	private int screenG;
+	private float screenG;
 	private int pageN;
 	private string[] multiLanguageText = new string[12];
 
 	void Start ()
 	{
-		// Integer division, so a 1920x1080 screen gives 1, a 4:3 screen gives 1 and a portrait
-		// screen gives 0, which makes every button sized by 75/80/90 * screenG zero-sized.
-		screenG = Screen.width / Screen.height;
+		// Screen proportions, e.g. 1920x1080 gives 1.78, so a button sized 90 * screenG is 160 wide.
+		screenG = (float)Screen.width / Screen.height;
 		// Width of one card slot: four fifths of the screen split three ways, e.g. 1920 wide gives
 		// (1920 - 384) / 3 = 512.
 		cardWindth = (Screen.width - (Screen.width / 5)) / 3;

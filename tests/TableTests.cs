@@ -11,6 +11,7 @@ public class TableTests {
 		Assert.Equal (54, cards.Count);
 		Card[,] field = Camera.main.GetComponent<MainLogicScript> ().gameField;
 		Assert.All (cards, c => Assert.Equal (c.cardX + "|" + c.cardY, c.name));
+		Assert.All (cards, c => Assert.Equal (1920 / 1080f, c.transform.localScale.x, 3));
 		Assert.All (cards, c => Assert.Equal (field [c.cardX, c.cardY].cardFraction * 100 + field [c.cardX, c.cardY].cardRank, c.cardFraction * 100 + c.cardRank));
 		Assert.Equal (cards.Where (c => c.cardY == 5 || (c.cardY == 4 && c.cardX >= 4)), cards.Where (c => c.cardVisble));
 		for (int i = 1; i <= 8; i++) {
