@@ -383,9 +383,9 @@ public class MainLogicScript : MonoBehaviour {
 		RaycastHit cardRayHit;
 		if (Physics.Raycast (cardRay, out cardRayHit)) {
 			if(Input.GetMouseButtonUp(0)) {
-				// A stock pile can only be dealt while no run is picked up, and it always deals to
-				// all ten columns starting at x = 0.
-				if(cardRayHit.collider.gameObject.name == "CD" + currDeckNum && isPicked == false) {
+				// A stock pile can only be dealt while no run is picked up and no deal is running,
+				// and it always deals to all ten columns starting at x = 0.
+				if(cardRayHit.collider.gameObject.name == "CD" + currDeckNum && isPicked == false && isShuffle == false && gamePeriod != 0) {
 					timer = 0.05f;
 					x = 0;
 					cardN = 10;

@@ -16,6 +16,13 @@ static class Play {
 	public static void Click (float x, float y) {
 		Scenes.Command ("click " + x + " " + y);
 	}
+	// A click followed by only n frames, so that the next one lands while a deal still runs
+	public static void ClickFor (int frames, float x, float y) {
+		Engine.Click (x, y);
+		for (int i = 0; i < frames; i++) {
+			Engine.Frame ();
+		}
+	}
 	// In the top strip of the collider, the part that a card lower in the column leaves free
 	public static void Click (string name) {
 		Rect r = Scenes.ScreenRect (GameObject.Find (name));

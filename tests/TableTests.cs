@@ -5,7 +5,11 @@ using Xunit;
 public class TableTests {
 	[Fact]
 	public void OpeningDealLaysFiftyFourCardsWithTheLastTenFaceUp () {
-		Play.Table (3);
+		Scenes.Start (null);
+		Play.ClickFor (30, 1514, 530);
+		// The edge of pile CD5, clicked while the deal runs, deals nothing
+		Rect pile = Scenes.ScreenRect (GameObject.Find ("CD5"));
+		Play.Click (pile.x + pile.width - 5, pile.y + 5);
 
 		var cards = Play.Cards ();
 		Assert.Equal (54, cards.Count);
@@ -22,6 +26,9 @@ public class TableTests {
 	[Fact]
 	public void TopPileDealsTenFaceUpCardsOneToEachColumnAndGoes () {
 		Play.Table (3);
+		Rect pile = Scenes.ScreenRect (GameObject.Find ("CD4"));
+		Play.ClickFor (5, pile.x + 5, pile.y + 5);
+		// A second click while it deals deals no more
 		Play.Click ("CD4");
 
 		Card[] deck = Camera.main.GetComponent<MainLogicScript> ().begginDeck.cards;
