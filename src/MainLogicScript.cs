@@ -418,10 +418,10 @@ public class MainLogicScript : MonoBehaviour {
 						UnSelectCard(cardRayHit.collider.gameObject);
 					}
 				}
-				if(cardRayHit.collider.gameObject.tag == "Mark") {
+				if(cardRayHit.collider.gameObject.tag == "Mark" && isPicked) {
 					x = cardRayHit.collider.gameObject.GetComponent<Empty>().cardX;
-					// Dropping on a column marker only works when that column has no card at row
-					// 0.
+					// Dropping a picked run on a column marker only works when that column has no
+					// card at row 0.
 					if(GameObject.Find(cardRayHit.collider.gameObject.GetComponent<Empty>().cardX + "|" + 0) == false) {
 						if(currCars[0].GetComponent<Card>().cardY != 0) {
 							GameObject.Find(currCars[0].GetComponent<Card>().cardX + "|" + (currCars[0].GetComponent<Card>().cardY - 1)).GetComponent<Card>().cardVisble = true;

@@ -80,6 +80,14 @@ public class TableTests {
 		foreach (Card c in Play.Cards ().Where (c => c.cardX == 9)) {
 			Object.Destroy (c.gameObject);
 		}
+		// A pick that failed leaves its head behind, and the marker takes no card then
+		Play.Lay ("1|4", 8, 1);
+		Play.Lay ("1|5", 3, 1);
+		Play.Click ("1|4");
+		Play.Click ("EmptyMark|9");
+		Assert.NotNull (GameObject.Find ("1|4"));
+		Assert.Null (GameObject.Find ("9|0"));
+
 		Card head = GameObject.Find ("0|5").GetComponent<Card> ();
 		Play.Click ("0|5");
 		Play.Click ("EmptyMark|9");
