@@ -458,8 +458,8 @@ public class MainLogicScript : MonoBehaviour {
 				while (PlayerPrefs.HasKey("Res Score|" + arrCounter)) {
 					arrCounter++;
 				}
-				// When four results exist, entries 0 to 2 shift down one slot and the old slot 3
-				// is dropped. The new result always goes into slot 0.
+				// When four results exist, entries 1 to 3 shift up one slot and the oldest, slot 0,
+				// is dropped. The new result goes into slot 3, after the others.
 				if(arrCounter >= 4) {
 					int[] tempScore =new int[4];
 					int[] tempsteps = new int[4];
@@ -470,13 +470,13 @@ public class MainLogicScript : MonoBehaviour {
 						tempPlayerName[i] = PlayerPrefs.GetString ("Win Name|" + i);
 					}
 					for(int i = 0; i < 3; i++) {
-						PlayerPrefs.SetInt ("Res Score|" + (i + 1), tempScore[i]);
-						PlayerPrefs.SetInt ("Res Steps|" + (i + 1), tempsteps[i]);
-						PlayerPrefs.SetString ("Win Name|" + (i + 1), tempPlayerName[i]);
+						PlayerPrefs.SetInt ("Res Score|" + i, tempScore[i + 1]);
+						PlayerPrefs.SetInt ("Res Steps|" + i, tempsteps[i + 1]);
+						PlayerPrefs.SetString ("Win Name|" + i, tempPlayerName[i + 1]);
 					}
-					PlayerPrefs.SetInt ("Res Score|0", gameScore);
-					PlayerPrefs.SetInt ("Res Steps|0", gameStep);
-					PlayerPrefs.SetString ("Win Name|0", playerName);
+					PlayerPrefs.SetInt ("Res Score|3", gameScore);
+					PlayerPrefs.SetInt ("Res Steps|3", gameStep);
+					PlayerPrefs.SetString ("Win Name|3", playerName);
 				}
 				else {
 					PlayerPrefs.SetInt ("Res Score|" + arrCounter, gameScore);

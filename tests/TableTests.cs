@@ -139,8 +139,8 @@ public class TableTests {
 		Camera.main.GetComponent<MainLogicScript> ().gamePeriod = 2;
 		Scenes.Command ("type Bo");
 		Play.Click (600, 640);
-		Assert.Equal (new[] { "Bo", "P0", "P1", "P2" }, Enumerable.Range (0, 5).Select (i => PlayerPrefs.GetString ("Win Name|" + i)).Where (n => n != ""));
-		Assert.Equal (new[] { 0, 100, 101, 102 }, Enumerable.Range (0, 4).Select (i => PlayerPrefs.GetInt ("Res Score|" + i)));
+		Assert.Equal (new[] { "P1", "P2", "Ann", "Bo" }, Enumerable.Range (0, 5).Select (i => PlayerPrefs.GetString ("Win Name|" + i)).Where (n => n != ""));
+		Assert.Equal (new[] { 101, 102, 10, 0 }, Enumerable.Range (0, 4).Select (i => PlayerPrefs.GetInt ("Res Score|" + i)));
 	}
 
 	[Fact]
