@@ -131,8 +131,7 @@ public class MainLogicScript : MonoBehaviour {
 		// Eight stock piles are spawned, each 10 px right and 0.25 deeper than the last. Each
 		// clone is renamed at once so the next Find of "CD(Clone)" hits the new one.
 		for (int i = 0; i < 8; i++) {
-			GameObject tmp = cardsTexture[0];
-			Instantiate(tmp, GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width-Screen.width/7 + 10*f, Screen.height/8, 1+startCard)), Quaternion.identity);
+			Instantiate(cardsTexture[0], GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width-Screen.width/7 + 10*f, Screen.height/8, 1+startCard)), Quaternion.identity);
 			startCard += 0.25f;
 			f++;
 			
@@ -159,9 +158,7 @@ public class MainLogicScript : MonoBehaviour {
 	}
 	// Unpacking deck start cards
 	private void DecksUnpacking() {
-		int arrNum = 0, x = 0, y = 0;
-		int Xsize = Screen.width/10;
-		int Ysize = 15;
+		int arrNum = 0;
 
 		// Ten columns by eleven rows give 110 slots. The guard stops at the 104 cards of the deck,
 		// so row 10 holds only four.
@@ -183,7 +180,6 @@ public class MainLogicScript : MonoBehaviour {
 		// Cards are found by their object name "column|row". Moving a card means updating cardX
 		// and cardY, which these lookups depend on.
 		GameObject tmp = GameObject.Find(tX + "|" + tY);
-		GameObject currCard = tmp;
 		currCars.Clear();
 		// This walks down the column from the clicked card and expects each next card to be one
 		// rank lower. Only cards that match both rank and suit are collected, so gaps in the run
@@ -346,7 +342,6 @@ public class MainLogicScript : MonoBehaviour {
 			}
 			
 			if(timer == 0 && cardN > 0) {
-				Vector3 vl = new Vector3(0, 0, 0);
 				GameObject tmp = cardsTexture[(gameField[x, y].cardFraction - 1) * 13 + gameField[x, y].cardRank];
 				tmp.GetComponent<Card>().cardX = x;
 				tmp.GetComponent<Card>().cardY = y;
