@@ -196,10 +196,10 @@ public class MainLogicScript : MonoBehaviour {
 		
 		// A collected run of 13 is a complete suit sequence, and it starts the timed clearing in
 		// Update.
-		if(currCars.Count == 13) {
+		if(currCars.Count == stuckCNum) {
 			isStucked = true;
 			timer = 0.05f;
-			cardN = 13;
+			cardN = stuckCNum;
 		}
 	}
 	private void UnSelectCard(GameObject place) {
@@ -251,7 +251,7 @@ public class MainLogicScript : MonoBehaviour {
 		// Raycast for crads
 		Ray cardRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 		// Number of mixed cards
-		if (currCars.Count == 13) {
+		if (currCars.Count == stuckCNum) {
 			isStucked = true;
 		}
 		// Win comdition
@@ -383,7 +383,7 @@ public class MainLogicScript : MonoBehaviour {
 				if(cardRayHit.collider.gameObject.name == "CD" + currDeckNum && isPicked == false && isShuffle == false && gamePeriod != 0) {
 					timer = 0.05f;
 					x = 0;
-					cardN = 10;
+					cardN = getNewCard;
 					isShuffle = true;
 				}
 				if(cardRayHit.collider.gameObject.tag == "Card") {
